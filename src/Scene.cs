@@ -19,6 +19,7 @@ public enum SectionShapeType
 {
 	LOW = 0,
 	WALL = 1,
+	HIGH = 2,
 }
 
 public class OrnamentPos
