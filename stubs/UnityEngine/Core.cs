@@ -314,7 +314,7 @@ namespace UnityEngine
 				return;
 			}
 			GameObject go = o as GameObject;
-			if (go == null) return;
+			if (ReferenceEquals(go, null)) return;
 			foreach (Transform child in go.transform.m_Children.ToArray()) DestroyNow(child.gameObject);
 			if (go.transform.m_Parent != null) go.transform.m_Parent.m_Children.Remove(go.transform);
 			foreach (Component c in go.m_Components) c.m_Destroyed = true;
