@@ -344,7 +344,7 @@ namespace UnityEngine
 			{
 				Type pt = ps[0].ParameterType;
 				if (arg != null && !pt.IsInstanceOfType(arg))
-					arg = pt.IsEnum ? Enum.ToObject(pt, arg) : Convert.ChangeType(arg, pt, System.Globalization.CultureInfo.InvariantCulture);
+					arg = pt.IsEnum ? Enum.ToObject(pt, Convert.ToInt32(arg)) : Convert.ChangeType(arg, pt, System.Globalization.CultureInfo.InvariantCulture);
 				args = new object[] { arg };
 			}
 			object result;
