@@ -1,0 +1,92 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class FlowTests
+{
+	[Fact]
+	public void ReviveStandsTheHeroOnTheCurrentRoadAndResumes()
+	{
+		Session s = Play.Start();
+		s.Do("wait 9");
+		Assert.Contains("panel: DeathPanel", s.Screen());
+		s.Do("press GameUI Revive");
+		Assert.Contains("panel: GamePanel", s.Screen());
+		Assert.Equal(new Vector3(0, -0.1f, -57f), Play.Hero.position);
+		Assert.False(RoleControl.m_pIns.m_bDead);
+		Assert.Equal(0f, ((Animation)RoleControl.m_pIns.GetComponentInChildren(typeof(Animation)))["run"].speed);
+		s.Do("wait 2.9");
+		Assert.Equal(-57f, Play.Hero.position.z, 2);
+		s.Do("wait 1");
+		Assert.True(Play.Hero.position.z > -50f);
+	}
+
+	[Fact]
+	public void ChangingHeroSwitchesModelStatsTrailVoiceAndMagnet()
+	{
+		Session s = Play.Start(hp: 99);
+		PlayerPrefs.SetInt("ROLE2_HP", 2);
+		s.Do("press Hero ChangeHero 1");
+		Assert.True(RoleLogic.m_pIns.GirlHeroModel.active);
+		Assert.False(RoleLogic.m_pIns.MaleHeroModel.active);
+		Assert.Equal("2", Play.Text("HP"));
+		s.Do("swipe up");
+		Assert.Equal("Hero2_Jump", Host.Sounds.Last());
+		s.Do("wait 1");
+		s.Do("tap");
+		Assert.True(GirlWeaponTrailControl.m_pIns.renderer.enabled);
+		RoleLogic.m_pIns.AddItem(Item_Type.Item_Magnet);
+		Assert.True(RoleLogic.m_pIns.m_LaserEffect[1].renderer.enabled);
+		Assert.False(RoleLogic.m_pIns.m_LaserEffect[0].renderer.enabled);
+	}
+
+	[Fact]
+	public void TheTutorialShowsTipsUsesItsHeroAndHoldsTheSpeed()
+	{
+		Session s = Play.Boot();
+		s.Do("press Hero ChangeHero 1");
+		SceneBuilder.m_pIns.m_FirstRoad = RoadID.ROAD_WALL_RIGHT;
+		s.Do("press GameUI StartGame");
+		MonsterManager.m_pIns.RemoveMonster(SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.name);
+		Assert.Equal("3", Play.Text("HP"));
+		Assert.True(RoleLogic.m_pIns.MaleHeroModel.active);
+		s.Do("wait 0.2");
+		Assert.True(TutorialManager.m_pIns.m_TipUp.active);
+		s.Do("swipe up");
+		Assert.Equal("Hero1_Jump", Host.Sounds.Last());
+		s.RunTo(58f);
+		Assert.True(TutorialManager.m_pIns.m_TipRight.active);
+		Assert.False(TutorialManager.m_pIns.m_TipUp.active);
+		Assert.Equal(SpeedManager.MIN_SPEED, SpeedManager.m_pIns.speed);
+	}
+
+	[Fact]
+	public void DeathRunsBehindAndFlinchesAtAttacks()
+	{
+		Session s = Play.Start(hp: 99);
+		s.Do("wait 1");
+		Transform death = DeathControl.m_pIns.transform;
+		Assert.Equal(Play.Hero.position - Play.Hero.forward * DeathControl.m_pIns.m_Distance, death.position);
+		Animation anim = (Animation)death.GetComponentInChildren(typeof(Animation));
+		Assert.True(anim.IsPlaying("run"));
+		s.Do("tap");
+		s.Do("wait 0.1");
+		Assert.True(anim.IsPlaying("hurt"));
+		Assert.Equal(Common.HeroAttackPower[0], DeathLogic.m_pIns.m_Damage);
+		s.Do("wait 0.6");
+		Assert.True(anim.IsPlaying("run"));
+	}
+
+	[Fact]
+	public void PauseFreezesTheRunAndResumesIt()
+	{
+		Session s = Play.Start();
+		s.Do("press Input pauseTime");
+		Vector3 at = Play.Hero.position;
+		s.Do("wait 1");
+		Assert.Equal(at, Play.Hero.position);
+		s.Do("press Input pauseTime");
+		s.Do("wait 1");
+		Assert.True(Play.Hero.position.z > at.z + 10);
+	}
+}
