@@ -143,6 +143,7 @@ public static class GameScene
 		GameObject testCam = Obj("TestCamera");
 		testCam.AddComponent<Camera>().enabled = false;
 		testCam.AddComponent<CameraMove>();
+		testCam.transform.position = new Vector3(0, 2, -10);
 		testCam.active = false;
 
 		Rend(Obj("Shadow")).gameObject.AddComponent<Shadow>();
