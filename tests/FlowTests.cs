@@ -88,5 +88,16 @@ public class FlowTests
 		s.Do("press Input pauseTime");
 		s.Do("wait 1");
 		Assert.True(Play.Hero.position.z > at.z + 10);
+
+		// While the game is paused the run, the items and the monsters hold still.
+		RoleLogic.m_pIns.AddItem(Item_Type.Item_Magnet);
+		GameUIController.m_pIns.m_PauseGame = true;
+		at = Play.Hero.position;
+		s.Do("wait " + (Common.ItemMagnetTime(0) + 1));
+		Assert.Equal(at, Play.Hero.position);
+		Assert.True(RoleLogic.m_pIns.BeSorbCoin());
+		GameUIController.m_pIns.m_PauseGame = false;
+		s.Do("wait 1");
+		Assert.True(Play.Hero.position.z > at.z + 10);
 	}
 }

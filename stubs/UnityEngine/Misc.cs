@@ -87,7 +87,7 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 	}
 
-	public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+	public enum RuntimePlatform { WindowsPlayer, WindowsEditor, IPhonePlayer, Android }
 
 	public static class Application
 	{
@@ -95,7 +95,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 	}
 
-	public enum KeyCode { None, A, D, Space, Escape }
+	public enum KeyCode { None, A, D }
 
 	public struct Touch
 	{
