@@ -40,7 +40,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -115,7 +114,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_GO; } }
 		public Transform transform { get { return m_GO.transform; } }
 		public override string name { get { return m_GO.name; } set { m_GO.name = value; } }
-		public string tag { get { return m_GO.tag; } set { m_GO.tag = value; } }
 		public Renderer renderer { get { return m_GO.renderer; } }
 		public Collider collider { get { return m_GO.collider; } }
 		public Animation animation { get { return m_GO.animation; } }
@@ -160,7 +158,6 @@ namespace UnityEngine
 			get { return m_Parent == null ? localRotation : m_Parent.rotation * localRotation; }
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
-		public Vector3 lossyScale { get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }

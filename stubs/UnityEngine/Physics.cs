@@ -37,7 +37,6 @@ namespace UnityEngine
 	public class ControllerColliderHit
 	{
 		public Collider collider;
-		public CharacterController controller;
 		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
@@ -92,7 +91,7 @@ namespace UnityEngine
 			}
 			transform.position = pos;
 			foreach (Collider c in hits)
-				gameObject.Message("OnControllerColliderHit", new ControllerColliderHit { collider = c, controller = this }, false);
+				gameObject.Message("OnControllerColliderHit", new ControllerColliderHit { collider = c }, false);
 			return flags;
 		}
 	}
@@ -108,7 +107,6 @@ namespace UnityEngine
 		public Vector3 point;
 		public float distance;
 		public Collider collider;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public static class Physics
