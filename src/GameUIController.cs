@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// The HUD, the saved money and the run's flow: start, death and revive, reached through m_pIns.
@@ -28,8 +29,8 @@ public class GameUIController : MonoBehaviour
 	public TextMesh m_MoneyText;
 	public TextMesh m_TipText;
 
-	// Coins of this run already added to TotalMoney, so a death after a revive adds only the new ones.
-	private int m_BankedCoin = 0;
+	// What this run has already added to each record, so a death after a revive adds only what is new.
+	private Dictionary<string, int> m_Banked = new Dictionary<string, int>();
 
 	void Awake()
 	{
@@ -143,7 +144,7 @@ public class GameUIController : MonoBehaviour
 		m_Distance = 0;
 		m_CoinNum = 0;
 		m_GhostKill = 0;
-		m_BankedCoin = 0;
+		m_Banked.Clear();
 		UpdateGameNumberDisplay();
 
 		SceneStartObj.m_pIns.ResetAnimDoorBreak();
@@ -175,8 +176,7 @@ public class GameUIController : MonoBehaviour
 		Debug.Log("EnterDeath " + type);
 		TouchScreenInput.m_pIns.Reset();
 
-		TotalMoney += m_CoinNum - m_BankedCoin;
-		m_BankedCoin = m_CoinNum;
+		AddRecord("TOTAL_MONEY", m_CoinNum);
 		UpdateMoneyDisplay();
 
 		AddRecord("TOTAL_GAMES", 1);
@@ -193,7 +193,10 @@ public class GameUIController : MonoBehaviour
 
 	void AddRecord(string key, int num)
 	{
-		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, Common.ProfileZero) + num);
+		int banked;
+		m_Banked.TryGetValue(key, out banked);
+		PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key, Common.ProfileZero) + num - banked);
+		m_Banked[key] = num;
 	}
 
 	void KeepBest(string key, int num)

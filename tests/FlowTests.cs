@@ -5,20 +5,26 @@ using Xunit;
 public class FlowTests
 {
 	[Fact]
-	public void ReviveStandsTheHeroOnTheCurrentRoadAndResumes()
+	public void ReviveOnALowRoadRunsOnAndTheRunCountsOnce()
 	{
-		Session s = Play.Start();
-		s.Do("wait 9");
+		Session s = Play.Start(RoadID.ROAD_LOW_RIGHT);
+		s.Do("wait 4");
 		Assert.Contains("panel: DeathPanel", s.Screen());
 		s.Do("press GameUI Revive");
 		Assert.Contains("panel: GamePanel", s.Screen());
-		Assert.Equal(new Vector3(0, -0.1f, -57f), Play.Hero.position);
 		Assert.False(RoleControl.m_pIns.m_bDead);
 		Assert.Equal(0f, ((Animation)RoleControl.m_pIns.GetComponentInChildren(typeof(Animation)))["run"].speed);
 		s.Do("wait 2.9");
-		Assert.Equal(-57f, Play.Hero.position.z, 2);
+		Assert.Equal(3f, Play.OnRoad.z, 2);
 		s.Do("wait 1");
-		Assert.True(Play.Hero.position.z > -50f);
+		Assert.False(RoleControl.m_pIns.m_bDead);
+		Assert.Equal(new Vector3(0, -0.2f, 0), Play.OnRoad - new Vector3(0, 0, Play.OnRoad.z));
+
+		// Dead again at the block: one game, and the records hold the run's figures.
+		s.Do("wait 3");
+		Assert.True(RoleControl.m_pIns.m_bDead);
+		Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_GAMES"));
+		Assert.Equal(Play.Text("Distance"), PlayerPrefs.GetInt("TOTAL_DISTANCE").ToString());
 	}
 
 	[Fact]

@@ -55,13 +55,26 @@ namespace UnityEngine
 			max = pos + center + half;
 		}
 
-		/// <summary>Moves axis by axis, stopping at solid boxes; reports what it touched.</summary>
+		/// <summary>Leaves any box it starts in, then moves axis by axis, stopping at solid boxes; reports what it touched.</summary>
 		public CollisionFlags Move(Vector3 motion)
 		{
 			CollisionFlags flags = CollisionFlags.None;
 			List<Collider> hits = new List<Collider>();
 			List<Collider> solids = Physics.Colliders().Where(c => !c.isTrigger && c.gameObject != gameObject && !Physics.Ignored(this, c)).ToList();
 			Vector3 pos = transform.position, min, max, cmin, cmax;
+			// A move that starts inside a box first leaves it the shortest way.
+			foreach (Collider c in solids)
+			{
+				Box(pos, out min, out max);
+				c.Bounds(out cmin, out cmax);
+				if (!Physics.Overlap(min, max, cmin, cmax)) continue;
+				int axis = 0;
+				float push = float.MaxValue;
+				for (int a = 0; a < 3; a++)
+					foreach (float p in new[] { cmax[a] - min[a], cmin[a] - max[a] })
+						if (Math.Abs(p) < Math.Abs(push)) { axis = a; push = p; }
+				pos[axis] += push;
+			}
 			foreach (int axis in new[] { 0, 2, 1 })
 			{
 				float d = motion[axis];
