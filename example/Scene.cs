@@ -1,6 +1,7 @@
 // The engine's part of the game scene, as an editor would have saved it: objects, components, field
 // values, blank placeholder art and the animation clips with their events.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
@@ -12,6 +13,9 @@ public static class GameScene
 	static readonly string[] s_DailyPics = { "Pic_Gold_01", "Pic_Gold_02", "Pic_Gold_03", "Pic_Gold_04", "Pic_Item_01_DoubleCoins", "Pic_Item_02_DoubleSoul", "Pic_Item_03_Dash" };
 	static readonly string[] s_DailyNumbers = { "1", "300", "500", "800", "1000" };
 
+	/// <summary>What each button of the scene calls when it is clicked.</summary>
+	public static readonly Dictionary<string, Action> Buttons = new Dictionary<string, Action>();
+
 	/// <summary>Builds every object of the scene; Host.Load wakes them.</summary>
 	public static void Build()
 	{
@@ -19,10 +23,15 @@ public static class GameScene
 		UIPanelManager panelManager = panels.AddComponent<UIPanelManager>();
 		foreach (string name in new[] { "InitPanel", "GamePanel", "DeathPanel", "DailyLoginPluginPanel" })
 			Obj(name, panels).AddComponent<UIPanel>();
-		GameObject playButton = Obj("PlayButton", GameObject.Find("InitPanel"));
-		PlayBackAnimController playBack = playButton.AddComponent<PlayBackAnimController>();
-		playBack.m_Color = playButton.AddComponent<UIButton>();
-		Anim(playButton, Clip("PlayBackAnim", 1f, WrapMode.Loop));
+		UIButton play = Button("PlayButton", GameObject.Find("InitPanel"), () => GameUIController.m_pIns.StartGame());
+		play.gameObject.AddComponent<PlayBackAnimController>().m_Color = play;
+		Anim(play.gameObject, Clip("PlayBackAnim", 1f, WrapMode.Loop));
+		Button("ReviveButton", GameObject.Find("DeathPanel"), () => GameUIController.m_pIns.Revive());
+		Button("PlayAgainButton", GameObject.Find("DeathPanel"), () => GameUIController.m_pIns.StartGame());
+		Button("PauseButton", GameObject.Find("GamePanel"), () => GameUIController.m_pIns.PauseGame());
+		// Only InitPanel is on screen at first.
+		foreach (Transform panel in panels.transform)
+			if (panel.name != "InitPanel") panel.gameObject.SetActiveRecursively(false);
 
 		GameObject ui = Obj("GameUI");
 		GameUIController game = ui.AddComponent<GameUIController>();
@@ -185,6 +194,8 @@ public static class GameScene
 		plugin.m_pPanelUIManager = panelManager;
 		GameObject panel = plugin.m_dailyLoginPanelObj = Obj("DailyLoginPanel");
 		GameObject sure = plugin.dailyLoginMakeSurePanelObj = Obj("DailyLoginMakeSurePanel");
+		Button("ClaimButton", panel, () => DailyLoginPlugin.m_pIns.Invoke_DailyExchange());
+		Button("SureButton", sure, () => DailyLoginPlugin.m_pIns.Invoke_DailyExchangeMakeSureBtn());
 		plugin.currentDayBackground = Objs("DayBackground", 5, panel);
 		plugin.flowerNormalMakeSure = Objs("FlowerNormal", 5, panel);
 		plugin.flowerGrayMakeSure = Objs("FlowerGray", 5, panel);
@@ -195,6 +206,12 @@ public static class GameScene
 		plugin.itemBackgroundMakeSure = Objs("ItemBackground", 3, sure);
 		plugin.m_allPicObj = s_DailyPics.Select(n => { GameObject pic = Obj(n + "Exchange"); Text(pic, n); pic.active = false; return pic; }).ToArray();
 		plugin.m_exchangedNumberPicObj = s_DailyNumbers.Select(n => { GameObject pic = Obj(n); Text(pic, "x" + n); return Prefab(pic); }).ToArray();
+	}
+
+	static UIButton Button(string name, GameObject panel, Action click)
+	{
+		Buttons[name] = click;
+		return Obj(name, panel).AddComponent<UIButton>();
 	}
 
 	static GameObject Obj(string name, GameObject parent = null)

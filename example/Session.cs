@@ -38,6 +38,13 @@ public class Session
 		return go;
 	}
 
+	// A click on a button of the scene, which acts only while the button is on screen.
+	static void Press(string name)
+	{
+		if (Host.Objects.Any(g => g.name == name && g.active) && GameScene.Buttons.ContainsKey(name)) GameScene.Buttons[name]();
+		else Console.WriteLine(name + " is not on screen");
+	}
+
 	public void Do(string line)
 	{
 		string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -59,7 +66,8 @@ public class Session
 				break;
 			case "click": Host.Click = new Vector2(num(1), num(2)); Host.Step(); break;
 			case "press":
-				if (w.Length > 3) Named(w[1]).SendMessage(w[2], num(3)); else Named(w[1]).SendMessage(w[2]);
+				if (w.Length == 2) Press(w[1]);
+				else if (w.Length > 3) Named(w[1]).SendMessage(w[2], num(3)); else Named(w[1]).SendMessage(w[2]);
 				break;
 			case "show": Named(w[1]).SetActiveRecursively(true); break;
 			case "hide": Named(w[1]).SetActiveRecursively(false); break;

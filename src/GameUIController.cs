@@ -164,6 +164,13 @@ public class GameUIController : MonoBehaviour
 		Invoke("ResumeRun", m_ReviveDelay);
 	}
 
+	// Pause button on the game panel: holds the run and its input until it is clicked again.
+	public void PauseGame()
+	{
+		m_PauseGame = !m_PauseGame;
+		TouchScreenInput.m_pIns.pauseTime();
+	}
+
 	void ResumeRun()
 	{
 		RoleControl.m_pIns.ContinueAnim();

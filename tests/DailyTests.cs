@@ -37,7 +37,7 @@ public class DailyTests : IDisposable
 	Session ClaimedDaysAgo(int days)
 	{
 		Session s = Boot();
-		s.Do("press DailyLogin Invoke_DailyExchange");
+		s.Do("press ClaimButton");
 		PlayerPrefs.SetString("LastLoginDateTime", DateTime.Today.AddDays(-days).ToString());
 		return s;
 	}
@@ -54,13 +54,16 @@ public class DailyTests : IDisposable
 		Assert.False(DailyLoginPlugin.m_pIns.m_DailyLocks[0].active);
 		Assert.True(DailyLoginPlugin.m_pIns.m_DailyLocks[1].active);
 
-		s.Do("press DailyLogin Invoke_DailyExchange");
+		s.Do("press ClaimButton");
 		Assert.Equal(300, GameUIController.m_pIns.TotalMoney);
 		Assert.Contains("Money: 300", s.Screen());
 		Assert.Contains("300(Clone): x300", s.Screen());
 		Assert.True(DailyLoginPlugin.m_pIns.itemBackgroundMakeSure[0].active);
 		Assert.False(DailyLoginPlugin.m_pIns.itemBackgroundMakeSure[1].active);
-		s.Do("press DailyLogin Invoke_DailyExchangeMakeSureBtn");
+		s.Do("press ClaimButton");
+		Assert.Equal(300, GameUIController.m_pIns.TotalMoney);
+		Assert.Contains("ClaimButton is not on screen", Play.Log.ToString());
+		s.Do("press SureButton");
 		s.Do("wait 0.2");
 		Assert.Contains("panel: InitPanel", s.Screen());
 		Assert.DoesNotContain("x300", s.Screen());
@@ -73,6 +76,8 @@ public class DailyTests : IDisposable
 		Session s = Boot();
 		s.Do("wait 2");
 		Assert.Contains("panel: InitPanel", s.Screen());
+		s.Do("press ClaimButton");
+		Assert.Equal(300, GameUIController.m_pIns.TotalMoney);
 	}
 
 	[Fact]
@@ -88,7 +93,7 @@ public class DailyTests : IDisposable
 		Assert.Equal(2, Shown(2).Length);
 
 		// Day three: 300 coins and one power-up into its stock.
-		s.Do("press DailyLogin Invoke_DailyExchange");
+		s.Do("press ClaimButton");
 		Assert.Equal(600, GameUIController.m_pIns.TotalMoney);
 		Assert.Equal(1, new[] { "ITEM_USE_DOUBLE_COINS", "ITEM_USE_DOUBLE_SOUL", "ITEM_USE_BOOST_AHEAD" }.Sum(k => PlayerPrefs.GetInt(k)));
 		Assert.Contains("x1", s.Screen());

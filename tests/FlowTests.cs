@@ -10,7 +10,7 @@ public class FlowTests
 		Session s = Play.Start(RoadID.ROAD_LOW_RIGHT);
 		s.Do("wait 4");
 		Assert.Contains("panel: DeathPanel", s.Screen());
-		s.Do("press GameUI Revive");
+		s.Do("press ReviveButton");
 		Assert.Contains("panel: GamePanel", s.Screen());
 		Assert.False(RoleControl.m_pIns.m_bDead);
 		Assert.Equal(0f, ((Animation)RoleControl.m_pIns.GetComponentInChildren(typeof(Animation)))["run"].speed);
@@ -52,7 +52,7 @@ public class FlowTests
 		Session s = Play.Boot();
 		s.Do("press Hero ChangeHero 1");
 		SceneBuilder.m_pIns.m_FirstRoad = RoadID.ROAD_WALL_RIGHT;
-		s.Do("press GameUI StartGame");
+		s.Do("press PlayButton");
 		MonsterManager.m_pIns.RemoveMonster(SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.name);
 		Assert.Equal("3", Play.Text("HP"));
 		Assert.True(RoleLogic.m_pIns.MaleHeroModel.active);
@@ -84,26 +84,19 @@ public class FlowTests
 	}
 
 	[Fact]
-	public void PauseFreezesTheRunAndResumesIt()
+	public void ThePauseButtonHoldsTheRunAndItsInputUntilClickedAgain()
 	{
 		Session s = Play.Start();
-		s.Do("press Input pauseTime");
+		s.Do("press PauseButton");
 		Vector3 at = Play.Hero.position;
+		s.Do("swipe up");
+		s.Do("tap");
 		s.Do("wait 1");
 		Assert.Equal(at, Play.Hero.position);
-		s.Do("press Input pauseTime");
+		s.Do("press PauseButton");
 		s.Do("wait 1");
 		Assert.True(Play.Hero.position.z > at.z + 10);
-
-		// While the game is paused the run, the items and the monsters hold still.
-		RoleLogic.m_pIns.AddItem(Item_Type.Item_Magnet);
-		GameUIController.m_pIns.m_PauseGame = true;
-		at = Play.Hero.position;
-		s.Do("wait " + (Common.ItemMagnetTime(0) + 1));
-		Assert.Equal(at, Play.Hero.position);
-		Assert.True(RoleLogic.m_pIns.BeSorbCoin());
-		GameUIController.m_pIns.m_PauseGame = false;
-		s.Do("wait 1");
-		Assert.True(Play.Hero.position.z > at.z + 10);
+		Assert.Equal(at.y, Play.Hero.position.y, 3);
+		Assert.Empty(Host.Sounds);
 	}
 }

@@ -24,7 +24,7 @@ public static class Play
 		PlayerPrefs.SetInt("SETTING_TUTORIAL", tutorial ? 1 : 0);
 		PlayerPrefs.SetInt("ROLE1_HP", hp);
 		SceneBuilder.m_pIns.m_FirstRoad = first;
-		s.Do("press GameUI StartGame");
+		s.Do("press PlayButton");
 		return s;
 	}
 

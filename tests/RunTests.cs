@@ -103,7 +103,7 @@ public class RunTests
 		s.RunTo(32f);
 		Assert.Equal("2", Play.Text("HP"));
 
-		s.Do("press GameUI StartGame");
+		s = Play.Start(RoadID.ROAD_LOW_RIGHT, hp: 3);
 		s.RunTo(22f);
 		s.Do("swipe up");
 		s.RunTo(32f);

@@ -45,9 +45,7 @@ public class SceneTests
 	[Fact]
 	public void ARunBreaksTheStartDoorAndTheNextRunPutsItBack()
 	{
-		Session s = Play.Boot();
-		SceneStartObj.m_pIns.SetActive(false);
-		s.Do("press GameUI StartGame");
+		Session s = Play.Start();
 		Assert.True(SceneStartObj.m_pIns.m_StartObj.active);
 		Assert.True(SceneStartObj.m_pIns.m_StartRoad.All(r => r.active));
 		Assert.True(SceneStartObj.m_pIns.m_DoorAnim.IsPlaying("DoorBreak"));
@@ -55,7 +53,10 @@ public class SceneTests
 		door.localPosition = new Vector3(5, 5, 5);
 		s.Do("wait 1.1");
 		Assert.False(SceneStartObj.m_pIns.m_DoorAnim.IsPlaying("DoorBreak"));
-		s.Do("press GameUI StartGame");
+		s.Do("wait 8");
+		SceneStartObj.m_pIns.SetActive(false);
+		s.Do("press PlayAgainButton");
+		Assert.True(SceneStartObj.m_pIns.m_StartObj.active);
 		Assert.Equal(new Vector3(1.5f, 0, 0), door.localPosition);
 		Assert.Equal(new Vector3(0, 0, -1), door.up);
 		Assert.True(SceneStartObj.m_pIns.m_DoorAnim.IsPlaying("DoorBreak"));
