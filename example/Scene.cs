@@ -98,6 +98,8 @@ public static class GameScene
 		logic.MaleHeroModel = objs[0]; logic.GirlHeroModel = objs[1]; logic.DancerHeroModel = objs[2]; logic.MageHeroModel = objs[3];
 		logic.MaleHeroRenderer = renderers[0]; logic.GirlHeroRenderer = renderers[1]; logic.DancerHeroRenderer = renderers[2]; logic.MageHeroRenderer = renderers[3];
 		logic.m_LaserEffect = Enumerable.Range(0, 4).Select(i => Effect("Laser" + i, hero)).ToArray();
+		// Placeholder laser effects, hidden until a magnet shows one.
+		foreach (GameObject laser in logic.m_LaserEffect) laser.renderer.enabled = false;
 		hero.AddComponent<RoleControl>();
 
 		GameObject speed = Obj("SpeedManager");

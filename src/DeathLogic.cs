@@ -7,8 +7,6 @@ public class DeathLogic : MonoBehaviour
 {
 	public static DeathLogic m_pIns = null;
 	public ROLE_ACTION m_TurnAction = ROLE_ACTION.ACTION_NONE;
-	// Attack power taken so far.
-	public int m_Damage = 0;
 
 	void Awake()
 	{
@@ -22,7 +20,6 @@ public class DeathLogic : MonoBehaviour
 
 	public void ProcessBeAttackMsg(int power)
 	{
-		m_Damage += power;
 		DeathControl.m_pIns.PlayHurtAnim();
 	}
 }

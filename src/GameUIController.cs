@@ -136,6 +136,13 @@ public class GameUIController : MonoBehaviour
 		{
 			RoleLogic.m_pIns.LogicInfoInit();
 		}
+		// A plain run uses a Double Soul from the stock when there is one.
+		int doubleSoul = PlayerPrefs.GetInt("ITEM_USE_DOUBLE_SOUL", Common.ProfileZero);
+		m_BuffDoubleSoul = !TutorialManager.m_pIns.m_Enable && doubleSoul > 0;
+		if (m_BuffDoubleSoul)
+		{
+			PlayerPrefs.SetInt("ITEM_USE_DOUBLE_SOUL", doubleSoul - 1);
+		}
 		RoleControl.m_pIns.Reset();
 		DeathControl.m_pIns.transform.localRotation = Quaternion.identity;
 		SpeedManager.m_pIns.Reset(true);
@@ -149,6 +156,7 @@ public class GameUIController : MonoBehaviour
 
 		SceneStartObj.m_pIns.ResetAnimDoorBreak();
 		SceneStartObj.m_pIns.SetActive(true);
+		SceneStartObj.m_pIns.SetFirstRoadActive(true);
 		SceneStartObj.m_pIns.PlayAnimDoorBreak();
 
 		m_PanelManager.BringIn("GamePanel");

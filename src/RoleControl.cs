@@ -811,8 +811,8 @@ public class RoleControl : MonoBehaviour {
         // Also turns off the shadow and global speed, then notifies the UI and logic.
         transform.position = Common.ROLE_DEAD_POS;
         
-        Shadow.m_pIns.SetRenderEnable(false);		
 		SpeedManager.m_pIns.SetEnable(false);
+        Shadow.m_pIns.SetRenderEnable(false);		
 		
 		
 		GameUIController.m_pIns.EnterDeath(inDeathType);

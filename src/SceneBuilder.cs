@@ -74,6 +74,9 @@ public class SceneBuilder : MonoBehaviour
 		{
 			RemoveRoad(m_RoadList[0]);
 			m_RoadList.RemoveAt(0);
+			// The start area stands by the run's first road and goes with it.
+			SceneStartObj.m_pIns.SetActive(false);
+			SceneStartObj.m_pIns.SetFirstRoadActive(false);
 		}
 	}
 

@@ -23,6 +23,7 @@ public class TutorialManager : MonoBehaviour
 		m_TipLeft.active = (msg == TUTORIAL_MESSAGE.SHOW_TIP_LEFT);
 		m_TipRight.active = (msg == TUTORIAL_MESSAGE.SHOW_TIP_RIGHT);
 		m_TipUp.active = (msg == TUTORIAL_MESSAGE.SHOW_TIP_UP);
+		CancelInvoke("HideTips");
 		Invoke("HideTips", m_TipTime);
 	}
 

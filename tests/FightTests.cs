@@ -53,7 +53,6 @@ public class FightTests
 		Assert.Equal(MonsterControl.MonsterState.DEAD, Monster(0).m_monsterState);
 		Assert.Equal(1, GameUIController.m_pIns.m_GhostKill);
 		Assert.Equal("14%", Play.Text("Fever"));
-		Assert.True(DeathLogic.m_pIns.m_Damage >= Common.HeroAttackPower.Take(3).Sum());
 
 		// At attack level 1 the chain never leaves attack1.
 		PlayerPrefs.SetInt("ROLE1_ATTACK", 1);
@@ -113,16 +112,19 @@ public class FightTests
 	}
 
 	[Fact]
-	public void FeverGrowsBySoulDoubledWithTheBuffCappedAndNotWhileDashing()
+	public void FeverGrowsBySoulDoubledByADoubleSoulFromStockCappedAndNotWhileDashing()
 	{
-		Play.Start(hp: 99);
+		Session s = Play.Boot();
+		PlayerPrefs.SetInt("SETTING_TUTORIAL", 0);
+		PlayerPrefs.SetInt("ITEM_USE_DOUBLE_SOUL", 1);
+		s.Do("press PlayButton");
+		Assert.Equal(0, PlayerPrefs.GetInt("ITEM_USE_DOUBLE_SOUL"));
+		RoleLogic.m_pIns.AddFever();
+		Assert.Equal("23%", Play.Text("Fever"));
 		PlayerPrefs.SetInt("ROLE1_SOUL", 3);
 		RoleLogic.m_pIns.LogicInfoInit();
 		RoleLogic.m_pIns.AddFever();
-		Assert.Equal("20%", Play.Text("Fever"));
-		GameUIController.m_pIns.m_BuffDoubleSoul = true;
-		RoleLogic.m_pIns.AddFever();
-		Assert.Equal("50%", Play.Text("Fever"));
+		Assert.Equal("35%", Play.Text("Fever"));
 		for (int i = 0; i < 3; i++) RoleLogic.m_pIns.AddFever();
 		Assert.Equal("100%", Play.Text("Fever"));
 		RoleLogic.m_pIns.SetFeverValue(10);

@@ -52,7 +52,10 @@ public class FlowTests
 		Session s = Play.Boot();
 		s.Do("press Hero ChangeHero 1");
 		SceneBuilder.m_pIns.m_FirstRoad = RoadID.ROAD_WALL_RIGHT;
+		PlayerPrefs.SetInt("ITEM_USE_DOUBLE_SOUL", 1);
 		s.Do("press PlayButton");
+		Assert.False(GameUIController.m_pIns.m_BuffDoubleSoul);
+		Assert.Equal(1, PlayerPrefs.GetInt("ITEM_USE_DOUBLE_SOUL"));
 		MonsterManager.m_pIns.RemoveMonster(SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.name);
 		Assert.Equal("3", Play.Text("HP"));
 		Assert.True(RoleLogic.m_pIns.MaleHeroModel.active);
@@ -63,6 +66,8 @@ public class FlowTests
 		s.RunTo(58f);
 		Assert.True(TutorialManager.m_pIns.m_TipRight.active);
 		Assert.False(TutorialManager.m_pIns.m_TipUp.active);
+		s.Do("wait 1");
+		Assert.True(TutorialManager.m_pIns.m_TipRight.active);
 		Assert.Equal(SpeedManager.MIN_SPEED, SpeedManager.m_pIns.speed);
 	}
 
@@ -78,7 +83,6 @@ public class FlowTests
 		s.Do("tap");
 		s.Do("wait 0.1");
 		Assert.True(anim.IsPlaying("hurt"));
-		Assert.Equal(Common.HeroAttackPower[0], DeathLogic.m_pIns.m_Damage);
 		s.Do("wait 0.6");
 		Assert.True(anim.IsPlaying("run"));
 	}

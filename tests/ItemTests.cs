@@ -10,6 +10,7 @@ public class ItemTests
 	public void APickupOnTheNextRoadStartsAMagnetForItsTime()
 	{
 		Session s = Play.Start(hp: 99);
+		Assert.DoesNotContain(RoleLogic.m_pIns.m_LaserEffect, l => l.renderer.enabled);
 		s.RunTo(90f);
 		s.Do("swipe right");
 		s.Do("wait 0.7");

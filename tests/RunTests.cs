@@ -74,6 +74,13 @@ public class RunTests
 		s.Do("wait 1.5");
 		Assert.False(first);
 		Assert.Equal(2, Host.Objects.Count(g => g.name.StartsWith("Road_")));
+		SceneStartObj start = SceneStartObj.m_pIns;
+		Assert.False(start.m_StartObj.active || start.m_StartRoad[0].active || start.m_StartFirstObj.renderer.enabled);
+
+		// A new run shows the start area again.
+		s.Do("wait 9");
+		s.Do("press PlayAgainButton");
+		Assert.True(start.m_StartObj.active && start.m_StartRoad[0].active && start.m_StartFirstObj.renderer.enabled);
 	}
 
 	[Fact]
@@ -83,6 +90,7 @@ public class RunTests
 		s.Do("wait 9");
 		Assert.True(RoleControl.m_pIns.m_bDead);
 		Assert.Contains("EnterDeath BLOCK", Play.Log.ToString());
+		Assert.False(Shadow.m_pIns.renderer.enabled);
 		Assert.Contains("panel: DeathPanel", s.Screen());
 		Assert.Equal(1, PlayerPrefs.GetInt("TOTAL_GAMES"));
 		Assert.True(PlayerPrefs.GetInt("SINGLE_LONGEST_RUN") > 90);

@@ -54,9 +54,7 @@ public class SceneTests
 		s.Do("wait 1.1");
 		Assert.False(SceneStartObj.m_pIns.m_DoorAnim.IsPlaying("DoorBreak"));
 		s.Do("wait 8");
-		SceneStartObj.m_pIns.SetActive(false);
 		s.Do("press PlayAgainButton");
-		Assert.True(SceneStartObj.m_pIns.m_StartObj.active);
 		Assert.Equal(new Vector3(1.5f, 0, 0), door.localPosition);
 		Assert.Equal(new Vector3(0, 0, -1), door.up);
 		Assert.True(SceneStartObj.m_pIns.m_DoorAnim.IsPlaying("DoorBreak"));

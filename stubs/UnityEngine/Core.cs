@@ -135,6 +135,7 @@ namespace UnityEngine
 	{
 		internal bool m_Awoken, m_Started;
 		public void Invoke(string methodName, float time) { Host.s_Invokes.Add(new Host.Pending { m_Target = this, m_Method = methodName, m_Time = Time.time + time }); }
+		public void CancelInvoke(string methodName) { Host.s_Invokes.RemoveAll(p => p.m_Target == this && p.m_Method == methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
