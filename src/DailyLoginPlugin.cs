@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Daily login reward panel. A single instance is reached through m_pIns, which Awake sets, so only
@@ -359,7 +360,7 @@ public class DailyLoginPlugin : MonoBehaviour
         m_currentDateTime = DailyTime.m_pIns.m_currentDateTime;
         TimeSpan calculateTime = m_currentDateTime - m_lastLoginDateTime;
         // Parsed each call so it compares equal to the default written by InitInUIController.
-        if (m_lastLoginDateTime != DateTime.Parse("01/01/0001"))
+        if (m_lastLoginDateTime != DateTime.Parse("01/01/0001", CultureInfo.InvariantCulture))
         {
             if (calculateTime.Days == 1)
             {
@@ -368,7 +369,7 @@ public class DailyLoginPlugin : MonoBehaviour
 
                 // On the last day with random last-day items on, a new random set is requested
                 // instead of reusing the saved items.
-                if (m_bLastDateRandom
+                if (m_bLastDateRandom && m_bRandomItem
                     && m_continueLoginNumber == m_dailyItemKey.Length)
                 {
                     if (m_bRandomItem)
@@ -422,6 +423,10 @@ public class DailyLoginPlugin : MonoBehaviour
                     ClearDailyItemProfile();
                     m_delegate.SendMessage("Invoke_RandomDailyItem");
                 }
+                else
+                {
+                    GetItemFromProfile();
+                }
                 UpdateDisplay();
             }
         }
@@ -442,7 +447,7 @@ public class DailyLoginPlugin : MonoBehaviour
         // sees a gap of 0.
         PlayerPrefs.SetInt(m_continueLoginNumberKey, m_continueLoginNumber);
         m_lastLoginDateTime = m_currentDateTime;
-        PlayerPrefs.SetString(m_lastLoginDateTimeKey, m_lastLoginDateTime.ToString());
+        PlayerPrefs.SetString(m_lastLoginDateTimeKey, m_lastLoginDateTime.ToString(CultureInfo.InvariantCulture));
         for (int i = 0; i < m_dailyItem.Length; i++)
         {
             PlayerPrefs.SetString(m_dailyItemKey[i], m_dailyItem[i]);
@@ -476,7 +481,7 @@ public class DailyLoginPlugin : MonoBehaviour
     {
         SoundController.m_pIns.PlaySoundByName("btn_click");
         m_delegate.SendMessage("Invoke_DailyExchange");
-        PlayerPrefs.SetString(m_lastLoginDateTimeKey, m_lastLoginDateTime.ToString());
+        PlayerPrefs.SetString(m_lastLoginDateTimeKey, m_lastLoginDateTime.ToString(CultureInfo.InvariantCulture));
         PlayerPrefs.SetInt(m_bExchangeKey, 1);
         PlayerPrefs.SetInt(m_continueLoginNumberKey, m_continueLoginNumber);
 
@@ -518,6 +523,7 @@ public class DailyLoginPlugin : MonoBehaviour
     {
         m_exchangedItemPicMap = new Dictionary<string, GameObject>();
         m_exchangedItemNumberMap = new Dictionary<string, int>();
+        m_exchangedItemNumberPicMap = new Dictionary<string, GameObject>();
 
         foreach (KeyValuePair<string, GameObject> item in m_dailyExchangePicMap[m_continueLoginNumber - 1])
         {
@@ -547,9 +553,6 @@ public class DailyLoginPlugin : MonoBehaviour
                 obj.SetActiveRecursively(false);
                 obj.active = true;
             }
-
-            // Recreated on every iteration; only the last new map is kept.
-            m_exchangedItemNumberPicMap = new Dictionary<string, GameObject>();
 
         }
 

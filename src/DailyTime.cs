@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 
 /// <summary>
@@ -126,8 +127,8 @@ public class DailyTime : MonoBehaviour
 
     public DateTime StringToDateTime(string dateTimeString)
     {
-        // Parsing uses the current culture, so month/day order depends on the device locale.
-        DateTime dt = Convert.ToDateTime(dateTimeString);
+        // Read as month/day/year whatever the device locale.
+        DateTime dt = Convert.ToDateTime(dateTimeString, CultureInfo.InvariantCulture);
         return dt;
     }
 }

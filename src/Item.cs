@@ -16,6 +16,8 @@ public class Item
 
 public class Item_Magnet : Item
 {
+	// The magnet picked up last: only its end turns the attraction off.
+	static Item_Magnet m_Last;
 	public Item_Magnet(Item_Type type) : base(type)
 	{
 		Init();
@@ -29,12 +31,17 @@ public class Item_Magnet : Item
 	}
 	public override void BeginItem()
 	{
+		m_Last = this;
 		RoleLogic.m_pIns.SetEnableSorbCoin(true);
 	}
 	public override void EndItem()
 	{
 		m_timer = 0.0f;
 		m_bEnd = true;
+		if (m_Last != this)
+		{
+			return;
+		}
 		RoleLogic.m_pIns.SetEnableSorbCoin(false);
 	}
 	public override void Update()

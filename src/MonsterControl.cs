@@ -64,15 +64,15 @@ public class MonsterControl : MonoBehaviour {
 			return;
 		}
 
-		// Dashing kills within 5 units and gives no fever. A strike kills within 7 units and adds
-		// fever.
-		if(RoleDistance() < 5.0f && m_monsterState != MonsterState.DEAD && RoleControl.m_pIns.m_bDash)
+		// Dashing kills up to 5 units ahead and gives no fever. A strike kills up to 7 units ahead
+		// and adds fever. A monster the hero has passed is left.
+		if(RoleDistance() < 5.0f && RoleDistance() > 0 && m_monsterState != MonsterState.DEAD && RoleControl.m_pIns.m_bDash)
 		{
 			BeAttack();
 			return;
 		}
 
-		if(RoleDistance() < 7.0f && m_monsterState != MonsterState.DEAD &&
+		if(RoleDistance() < 7.0f && RoleDistance() > 0 && m_monsterState != MonsterState.DEAD &&
 		   RoleLogic.m_pIns.m_CurrentAnimEvent.m_bKilling)
 		{
 			BeAttack();

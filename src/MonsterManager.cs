@@ -193,8 +193,8 @@ public class MonsterManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Only enemies on the current road are considered; a negative distance is skipped, and null is
-	/// returned when none qualify.
+	/// Only live enemies on the current road are considered; a negative distance is skipped, and
+	/// null is returned when none qualify.
 	/// </summary>
 	public GameObject getNextMonster()
 	{
@@ -218,7 +218,7 @@ public class MonsterManager : MonoBehaviour {
 					continue;
 				}
 				float dis = mc.RoleDistance();
-				if(dis <0)
+				if(dis <0 || !mc.CanbeAttack())
 				{
 					continue;
 				}

@@ -32,11 +32,12 @@ public class ProfileManager
 
     /// <summary>
     /// Clears every PlayerPrefs key, not only the ones written here, then writes the defaults
-    /// again. INIT_PROFILE is not written again, so the next Init writes the defaults once more.
+    /// and INIT_PROFILE again, so the next Init keeps them.
     /// </summary>
     public void DeleteProfile()
     {
         PlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("INIT_PROFILE", Common.ProfileTrue);
         createProfile();
     }
 

@@ -841,7 +841,7 @@ public class RoleControl : MonoBehaviour {
 	
 	void OnControllerColliderHit(ControllerColliderHit clder) 
 	{
-		if (clder.gameObject.layer == Common.OFF_ROAD_BUILDING_COLLIDER)
+		if (clder.gameObject.layer == Common.OFF_ROAD_BUILDING_COLLIDER && !m_bDead)
 		{
 			CameraFocus.m_pIns.StartShake();
 			this.enterDeath(DEATH_TYPE.BLOCK);

@@ -69,8 +69,9 @@ public class SpeedManager : MonoBehaviour
     }
     public void Reset(bool able)
     {
-        speed = MIN_SPEED;
+        // After SetEnable, whose end of a running dash would put back the dash's end speed.
         SetEnable(able);
+        speed = MIN_SPEED;
     }
     public void SetEnable(bool able)
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -38,7 +39,7 @@ public class DailyTests : IDisposable
 	{
 		Session s = Boot();
 		s.Do("press ClaimButton");
-		PlayerPrefs.SetString("LastLoginDateTime", DateTime.Today.AddDays(-days).ToString());
+		PlayerPrefs.SetString("LastLoginDateTime", DateTime.Today.AddDays(-days).ToString(CultureInfo.InvariantCulture));
 		return s;
 	}
 
@@ -108,6 +109,40 @@ public class DailyTests : IDisposable
 		Assert.Contains("panel: DailyLoginPluginPanel", s.Screen());
 		Assert.Equal(1, PlayerPrefs.GetInt("ContinueLoginNumber"));
 		Assert.Equal(new[] { "Pic_Gold_01Exchange" }, Shown(0));
+	}
+
+	[Fact]
+	public void ADayFirstLocaleReadsTheServerDateAndTheSavedLoginAsMonthFirst()
+	{
+		CultureInfo before = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+		try
+		{
+			Session s = Boot();
+			Assert.Equal(DateTime.Today, DailyTime.m_pIns.m_currentDateTime);
+			s.Do("press ClaimButton");
+			s = Boot();
+			s.Do("wait 2");
+			Assert.Contains("panel: InitPanel", s.Screen());
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = before;
+		}
+	}
+
+	[Fact]
+	public void ADayWithNoSavedItemsClaimsNothingAndCloses()
+	{
+		ClaimedDaysAgo(1);
+		PlayerPrefs.SetString("DailyItem2", "0");
+		Session s = Boot();
+		Assert.Empty(Shown(1));
+		s.Do("press ClaimButton");
+		s.Do("press SureButton");
+		s.Do("wait 0.2");
+		Assert.Contains("panel: InitPanel", s.Screen());
+		Assert.Equal(300, GameUIController.m_pIns.TotalMoney);
 	}
 
 	[Fact]

@@ -93,6 +93,25 @@ public class FightTests
 		s.Do("wait 0.1");
 		Assert.True(((Animation)Monster(0).transform.parent.GetComponent(typeof(Animation))).IsPlaying("fly"));
 		Assert.True(Monster(0).animation.IsPlaying("die"));
+
+		// Past the dead one, the next live monster within reach is struck.
+		Monster(1).transform.parent.position -= SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform.forward * 25f;
+		s.RunTo(24f);
+		s.Do("press MonsterManager AttackMonster");
+		Assert.False(Monster(1).CanbeAttack());
+	}
+
+	[Fact]
+	public void AMonsterThePassedHeroLeavesBehindIsNeitherStruckNorDashedDown()
+	{
+		Session s = Play.Start(RoadID.ROAD_WALL_LEFT, hp: 99);
+		s.RunTo(40f);
+		s.Do("tap");
+		s.Do("wait 0.6");
+		RoleLogic.m_pIns.AddItem(Item_Type.Item_Dash);
+		s.Do("wait 0.1");
+		Assert.True(Monster(0).CanbeAttack());
+		Assert.Equal(0, GameUIController.m_pIns.m_GhostKill);
 	}
 
 	[Fact]

@@ -38,6 +38,17 @@ public class ItemTests
 		Assert.True(RoleLogic.m_pIns.BeCanCreateItem(9));
 		RoleLogic.m_pIns.AddItem(Item_Type.Item_Multi);
 		Assert.True(RoleLogic.m_pIns.BeSorbCoin());
+
+		// A second magnet keeps the coins coming after the first one's time, until its own ends.
+		Session s = Play.Boot();
+		RoleLogic.m_pIns.AddItem(Item_Type.Item_Magnet);
+		s.Do("wait 4");
+		RoleLogic.m_pIns.AddItem(Item_Type.Item_Magnet);
+		s.Do("wait " + (Common.ItemMagnetTime(0) - 2));
+		Assert.True(RoleLogic.m_pIns.BeSorbCoin());
+		Assert.True(Laser(0).enabled);
+		s.Do("wait 3");
+		Assert.False(RoleLogic.m_pIns.BeSorbCoin());
 	}
 
 	[Fact]
@@ -86,6 +97,12 @@ public class ItemTests
 	[Fact]
 	public void ABoostAheadRunsToItsDistanceWithTips()
 	{
+		// A boost still running when a run starts ends there: the run starts at MIN_SPEED.
+		Session b = Play.Boot();
+		b.Do("press SpeedManager HeadBoost 250");
+		b.Do("press PlayButton");
+		Assert.Equal(SpeedManager.MIN_SPEED, SpeedManager.m_pIns.speed);
+
 		Session s = Play.Start(hp: 99);
 		RoleLogic.m_pIns.BeCanCreateItem(100); // no pickups on the next roads
 		s.Do("press SpeedManager HeadBoost 250");
