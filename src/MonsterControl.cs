@@ -57,9 +57,9 @@ public class MonsterControl : MonoBehaviour {
 			return;
 		}
 
-		CreateRoadInfo ChiefRoadInfo = SceneBuilder.m_pIns.GetCurrentRoad();
+		CreateRoadInfo currentRoad = SceneBuilder.m_pIns.GetCurrentRoad();
 		// Only monsters on the road the hero is on react.
-		if(m_roadObj.name != ChiefRoadInfo.m_Obj.name)
+		if(m_roadObj.name != currentRoad.m_Obj.name)
 		{
 			return;
 		}
@@ -141,7 +141,7 @@ public class MonsterControl : MonoBehaviour {
 		return false;
 	}
 
-	public void SetRoadtObject(GameObject obj)
+	public void SetRoadObject(GameObject obj)
 	{
 		m_roadObj = obj;
 	}
@@ -179,11 +179,11 @@ public class MonsterControl : MonoBehaviour {
             return Mathf.Infinity;
         }
 
-        Transform _RoadTransform = SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform;
-        Vector3 pos_1            = _RoadTransform.InverseTransformPoint(RoleControl.m_pIns.transform.position);
+        Transform roadTransform = SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform;
+        Vector3 rolePos = roadTransform.InverseTransformPoint(RoleControl.m_pIns.transform.position);
 
-        Vector3 pos_2            = _RoadTransform.InverseTransformPoint(gameObject.transform.position);
-        return pos_2.z - pos_1.z;
+        Vector3 monsterPos = roadTransform.InverseTransformPoint(gameObject.transform.position);
+        return monsterPos.z - rolePos.z;
 	}
 
 	public float DebugRoleDistance()
@@ -193,14 +193,14 @@ public class MonsterControl : MonoBehaviour {
 			return Mathf.Infinity;
 		}
 
-		Transform _RoadTransform = SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform;
-		Vector3 pos_1            = _RoadTransform.InverseTransformPoint(RoleControl.m_pIns.transform.position);
+		Transform roadTransform = SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform;
+		Vector3 rolePos = roadTransform.InverseTransformPoint(RoleControl.m_pIns.transform.position);
 		
-		Vector3 pos_2            = _RoadTransform.InverseTransformPoint(gameObject.transform.position);
+		Vector3 monsterPos = roadTransform.InverseTransformPoint(gameObject.transform.position);
 		
-		Debug.Log("rolePos  "+ pos_1.z + "MonPos  "+ pos_2.z);
-		TouchScreenInput.ttt     = "" + pos_1.z + "  " + pos_2.z;
-		return pos_2.z - pos_1.z;
+		Debug.Log("rolePos  "+ rolePos.z + "MonPos  "+ monsterPos.z);
+		TouchScreenInput.m_DebugDistanceText = "" + rolePos.z + "  " + monsterPos.z;
+		return monsterPos.z - rolePos.z;
 	}
 
 

@@ -111,7 +111,7 @@ public class MonsterManager : MonoBehaviour {
 			MonsterControl mc = (MonsterControl)monster.GetComponentInChildren( typeof(MonsterControl) );
 			if( null != mc  )
 			{
-				mc.SetRoadtObject(road);
+				mc.SetRoadObject(road);
 			}
 			
 			// Names are built from road name and slot index, so names on one road are unique per
@@ -183,7 +183,7 @@ public class MonsterManager : MonoBehaviour {
 			MonsterControl mc = (MonsterControl)monster.GetComponentInChildren( typeof(MonsterControl) );
 			if( null != mc  )
 			{
-				mc.SetRoadtObject(road);
+				mc.SetRoadObject(road);
 			}
 
 			monster.name = "Mons_" + road.name+" _ "+ i;
@@ -198,9 +198,9 @@ public class MonsterManager : MonoBehaviour {
 	/// </summary>
 	public GameObject getNextMonster()
 	{
-		float mindistance = float.PositiveInfinity;
+		float minDistance = float.PositiveInfinity;
 		
-		GameObject mingob = null;
+		GameObject nearestMonster = null;
 		
 		
 		foreach(KeyValuePair<string ,List<GameObject>> monsters in m_MonsterMap)
@@ -222,16 +222,16 @@ public class MonsterManager : MonoBehaviour {
 				{
 					continue;
 				}
-				if(dis<mindistance)
+				if(dis<minDistance)
 				{
-					mindistance = dis;
-					mingob = monsters.Value[i];
+					minDistance = dis;
+					nearestMonster = monsters.Value[i];
 				}
 				
 			}
 		}
 		
-		return mingob;
+		return nearestMonster;
 	}
 	
 	public void AttackMonster()

@@ -8,12 +8,12 @@ public class RoadHelpCollider : MonoBehaviour {
         TYPE_BLOCK
     }
     public ColliderType m_Type;
-    private Collider m_cldr;
+    private Collider m_Collider;
     public bool m_bHit;
 
 	void Awake ()
     {
-        m_cldr = (Collider)GetComponent(typeof(Collider));
+        m_Collider = (Collider)GetComponent(typeof(Collider));
 
     }
     public bool GetBeHit()
@@ -27,7 +27,7 @@ public class RoadHelpCollider : MonoBehaviour {
 
     public void SetHelpColliderEnable(bool able)
     {
-        if (null == m_cldr)
+        if (null == m_Collider)
         {
             return;
         }
@@ -40,7 +40,7 @@ public class RoadHelpCollider : MonoBehaviour {
             able = !able;
         }
 
-        m_cldr.enabled = able;
+        m_Collider.enabled = able;
     }
     /// <summary>
     /// Once the player is dead, a block that was hit turns its collider back on, and this happens

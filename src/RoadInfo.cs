@@ -58,7 +58,7 @@ public class RoadInfo
 	public Vector3 GetTurnPoint() { return TurnSection().m_turnPoint; }
 
 	// A turn may be commanded from TURN_COMMAND_DISTANCE before the turn point to the end of the turn area.
-	public bool BCanCommanTurn(Vector3 pos)
+	public bool BCanCommandTurn(Vector3 pos)
 	{
 		return pos.z >= GetTurnPoint().z - Common.TURN_COMMAND_DISTANCE && pos.z <= TurnSection().m_turnMax.z;
 	}
@@ -80,7 +80,7 @@ public class RoadInfo
 	}
 
 	// Pulls a position past the turn area back to its end.
-	public bool LargeThanTurnMax(ref Vector3 pos)
+	public bool LargerThanTurnMax(ref Vector3 pos)
 	{
 		if (pos.z <= TurnSection().m_turnMax.z) return false;
 		pos.z = TurnSection().m_turnMax.z;

@@ -87,19 +87,18 @@ public class RoleControl : MonoBehaviour {
 		
 		// Cast down from y = 50 across 100 units and snap to the first hit tagged "Road".
 		Ray ray = new Ray(new Vector3(transform.position.x, 50, transform.position.z), new Vector3(0, -1.0f, 0));
-		foreach (RaycastHit ch in Physics.RaycastAll(ray, 100))
+		foreach (RaycastHit hit in Physics.RaycastAll(ray, 100))
 		{
-			if (ch.collider.gameObject.tag == "Road")
+			if (hit.collider.gameObject.tag == "Road")
 			{
-				transform.position = new Vector3(transform.position.x, ch.point.y, transform.position.z);
+				transform.position = new Vector3(transform.position.x, hit.point.y, transform.position.z);
 				break;
 			}
 		}	
 		
-		RoadID rid = SceneBuilder.m_pIns.m_CurrentRoad.m_ID;
-		RoadInfo rif = RoadInfoManager.GetSingleton().GetRoadInfo(rid);
+		RoadInfo info = RoadInfoManager.GetSingleton().GetRoadInfo(SceneBuilder.m_pIns.m_CurrentRoad.m_ID);
 		// Height offset depends on the road shape. Unknown shapes only log and get no offset.
-		switch (rif.m_shapeType)
+		switch (info.m_shapeType)
 		{
 		case RoadShapeType.ROAD_LOW:
 			RoleControl.m_pIns.transform.position  += new Vector3(0, Common.Enemy_Low_Road_Y_Adjust, 0);
@@ -111,7 +110,7 @@ public class RoleControl : MonoBehaviour {
 			RoleControl.m_pIns.transform.position += new Vector3(0, Common.Enemy_High_Road_Y_Adjust, 0);
 			break;
 		default:
-			Debug.Log("Error ShapeType in Revive, ShapeType:" + rif.m_shapeType);
+			Debug.Log("Error ShapeType in Revive, ShapeType:" + info.m_shapeType);
 			break;
 		}
 		
@@ -433,7 +432,7 @@ public class RoleControl : MonoBehaviour {
 		
 		SoundController.m_pIns.PlaySoundByName("Turning");
 		
-		if (roadInfo.LargeThanTurnMax(ref pos))
+		if (roadInfo.LargerThanTurnMax(ref pos))
 		{
 			transform.position = current.TransformPoint(pos);
 		}
@@ -451,9 +450,9 @@ public class RoleControl : MonoBehaviour {
 			rotation = 90.0f;
 		}
 			
-		Quaternion quatPiter = Quaternion.AngleAxis(rotation, Vector3.up);
+		Quaternion turnRotation = Quaternion.AngleAxis(rotation, Vector3.up);
 		// Post-multiplying rotates about the role's own up axis by ±90.
-		gameObject.transform.localRotation = gameObject.transform.localRotation * quatPiter;
+		gameObject.transform.localRotation = gameObject.transform.localRotation * turnRotation;
 
 		// Later moves follow the new facing.
 		m_moveDirection = transform.forward;
@@ -497,8 +496,6 @@ public class RoleControl : MonoBehaviour {
 		}
 		
 		
-        float RoadSpeed = m_horizontalSpeed;
-        
 		float accelerationX = Mathf.Clamp(ax, -1 * Common.ACCLERATION_RANGE, Common.ACCLERATION_RANGE);
 		// Dead band: the stored tilt changes only when the new reading differs by more than the
 		// threshold, so small jitter is ignored.
@@ -519,7 +516,7 @@ public class RoleControl : MonoBehaviour {
 		}
 
 		
-		Vector3 GravityDirection = new Vector3(gx, 0, 0);
+		Vector3 targetOffset = new Vector3(gx, 0, 0);
 		
 		
 		Transform current = SceneBuilder.m_pIns.m_CurrentRoad.m_Obj.transform;
@@ -527,11 +524,11 @@ public class RoleControl : MonoBehaviour {
 		
 		// Turns the target into an offset from the role's current lateral position on the road.
 		// For example, target 0.6 with pos.x 0.1 gives 0.5.
-		GravityDirection.x = GravityDirection.x - pos.x;
+		targetOffset.x = targetOffset.x - pos.x;
 		
-		GravityDirection = transform.TransformDirection(GravityDirection);
+		targetOffset = transform.TransformDirection(targetOffset);
 		
-		Vector3 direction = GravityDirection;
+		Vector3 direction = targetOffset;
 		direction.Normalize();
 		
 		
@@ -545,14 +542,14 @@ public class RoleControl : MonoBehaviour {
 		Debug.Log("Input.accelerationX:" + Input.acceleration.x + "  Input.accelerationY:" + Input.acceleration.y);
 		// Step toward the target at 10 units/s scaled by sensitivity. It is capped at the
 		// remaining offset, so the role never overshoots the target.
-		Vector3 tmpDeltaMove = (direction * (RoadSpeed * SensitivityRate)) * Time.deltaTime;
-		if (tmpDeltaMove.magnitude > GravityDirection.magnitude)
+		Vector3 deltaMove = (direction * (m_horizontalSpeed * SensitivityRate)) * Time.deltaTime;
+		if (deltaMove.magnitude > targetOffset.magnitude)
 		{
-			tmpDeltaMove = GravityDirection;
+			deltaMove = targetOffset;
 		}
 		
 		
-		move += tmpDeltaMove;
+		move += deltaMove;
 		
 		return move;
 	}
@@ -618,7 +615,7 @@ public class RoleControl : MonoBehaviour {
 		}
 		// The command is only stored here. The actual turn happens in ReachTurnPoint once the role
 		// is inside the turn area.
-		if (!roadInfo.BCanCommanTurn(pos))
+		if (!roadInfo.BCanCommandTurn(pos))
 		{
 			return;
 		}
@@ -796,7 +793,7 @@ public class RoleControl : MonoBehaviour {
 		return m_characterState;
 	}
 	
-	public void SetAnimSpeedRation(float ratio)
+	public void SetAnimSpeedRatio(float ratio)
 	{
 		// The ratio only takes effect the next time clip speeds are assigned.
 		m_animSpeedRatio = ratio;
@@ -839,31 +836,31 @@ public class RoleControl : MonoBehaviour {
 	        }
 	}
 	
-	void OnControllerColliderHit(ControllerColliderHit clder) 
+	void OnControllerColliderHit(ControllerColliderHit hit) 
 	{
-		if (clder.gameObject.layer == Common.OFF_ROAD_BUILDING_COLLIDER && !m_bDead)
+		if (hit.gameObject.layer == Common.OFF_ROAD_BUILDING_COLLIDER && !m_bDead)
 		{
 			CameraFocus.m_pIns.StartShake();
 			this.enterDeath(DEATH_TYPE.BLOCK);
 		}
-		if (clder.gameObject.layer == Common.ROAD_BLOCK_COLLIDER)
+		if (hit.gameObject.layer == Common.ROAD_BLOCK_COLLIDER)
 		{
 			if (m_bDead)
 			{
 				return;
 			}
 			
-			RoadHelpCollider rhc = (RoadHelpCollider)clder.collider.gameObject.GetComponent(typeof(RoadHelpCollider));
+			RoadHelpCollider helpCollider = (RoadHelpCollider)hit.collider.gameObject.GetComponent(typeof(RoadHelpCollider));
 
 			
 			// Each block hurts only once: it is flagged and its collider is disabled.
-			if (rhc.GetBeHit() == true)
+			if (helpCollider.GetBeHit() == true)
 			{
 				return;
 			}
 			
-			rhc.SetBeHit(true);
-			clder.collider.enabled = false;
+			helpCollider.SetBeHit(true);
+			hit.collider.enabled = false;
 			RoleLogic.m_pIns.BeAttack(DEATH_TYPE.BLOCK);
 			
 			//add for effect

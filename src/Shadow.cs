@@ -11,23 +11,19 @@ public class Shadow : MonoBehaviour {
 	
 	void LateUpdate () {
 
-		Vector3 p_pos = RoleControl.m_pIns.transform.position;
+		Vector3 rayStart = RoleControl.m_pIns.transform.position;
 		
 		// The ray starts one unit above the player so ground at the feet is still hit.
-		p_pos += Vector3.up;
+		rayStart += Vector3.up;
 				
 		RaycastHit hit;
 		
-		int layerNum = 1 << Common.COIN_LAYER;
-		layerNum = ~layerNum;
+		int layerMask = 1 << Common.COIN_LAYER;
+		layerMask = ~layerMask;
 		
-		if (Physics.Raycast (p_pos, -Vector3.up, out hit, 100, layerNum)) {
-			Vector3 pos = transform.position;
-
+		if (Physics.Raycast (rayStart, -Vector3.up, out hit, 100, layerMask)) {
 			// Lifted 0.1 above the hit point to avoid z-fighting with the ground.
-			pos = hit.point + new Vector3 (0, 0.1f, 0);
-
-			transform.position = pos;	
+			transform.position = hit.point + new Vector3 (0, 0.1f, 0);
 		}
 		
 	}

@@ -169,9 +169,9 @@ public class SpeedManager : MonoBehaviour
         m_ModelRenderer = RoleLogic.m_pIns.GetCurrentHeroRenderer();
         for (int j = 0; j < m_ModelRenderer.materials.Length; ++j)
         {
-            Shader mo = Shader.Find("Transparent/Diffuse");
-            Shader fu = Shader.Find("Transparent/Cutout_Cullnone");
-            if (null == mo || null == m_ModelRenderer || null == fu)
+            Shader transparentShader = Shader.Find("Transparent/Diffuse");
+            Shader cutoutShader = Shader.Find("Transparent/Cutout_Cullnone");
+            if (null == transparentShader || null == m_ModelRenderer || null == cutoutShader)
               continue;
 
             // The saved arrays are indexed by material slot, so they and m_RageTexArray need at
@@ -179,9 +179,9 @@ public class SpeedManager : MonoBehaviour
             m_NormalShaderArray[j] = m_ModelRenderer.materials[j].shader;
             // Colour is only saved for materials already on one of the two transparent shaders; it
             // is restored under the same test.
-            if(m_ModelRenderer.materials[j].shader == mo || m_ModelRenderer.materials[j].shader == fu)
+            if(m_ModelRenderer.materials[j].shader == transparentShader || m_ModelRenderer.materials[j].shader == cutoutShader)
             m_NormalColorArray[j] = m_ModelRenderer.materials[j].color;
-            m_ModelRenderer.materials[j].shader = mo;
+            m_ModelRenderer.materials[j].shader = transparentShader;
             m_ModelRenderer.materials[j].color = new Color(1f, 1f, 1f,0.5f);
             m_NormalTexArray[j] = m_ModelRenderer.materials[j].mainTexture;
             m_ModelRenderer.materials[j].mainTexture = m_RageTexArray[j];
@@ -192,7 +192,7 @@ public class SpeedManager : MonoBehaviour
             m_RageEffectList[i].renderer.enabled = true;
         }
         RoleControl.m_pIns.m_bDash = true;
-        RoleControl.m_pIns.SetAnimSpeedRation(1.25f);
+        RoleControl.m_pIns.SetAnimSpeedRatio(1.25f);
         RoleControl.m_pIns.PlayRunAnim();
         SceneBuilder.m_pIns.EnableHelpCollider(true);
     }
@@ -213,10 +213,10 @@ public class SpeedManager : MonoBehaviour
             {
                 return;
             }
-            Shader mo = Shader.Find("Transparent/Diffuse");
-            Shader fu = Shader.Find("Transparent/Cutout_Cullnone");
+            Shader transparentShader = Shader.Find("Transparent/Diffuse");
+            Shader cutoutShader = Shader.Find("Transparent/Cutout_Cullnone");
             m_ModelRenderer.materials[j].shader = m_NormalShaderArray[j];
-            if (m_ModelRenderer.materials[j].shader == mo || m_ModelRenderer.materials[j].shader == fu)
+            if (m_ModelRenderer.materials[j].shader == transparentShader || m_ModelRenderer.materials[j].shader == cutoutShader)
             m_ModelRenderer.materials[j].color = m_NormalColorArray[j];
             m_ModelRenderer.materials[j].mainTexture = m_NormalTexArray[j];
         }
@@ -253,7 +253,7 @@ public class SpeedManager : MonoBehaviour
             {
                 m_RageEffectList[i].renderer.enabled = false;
             }
-            RoleControl.m_pIns.SetAnimSpeedRation(1f);
+            RoleControl.m_pIns.SetAnimSpeedRatio(1f);
             for (int k = 0; k < m_ModelRenderer.materials.Length; k++)
             {
                 Color newColor = m_ModelRenderer.materials[k].color;
@@ -302,7 +302,7 @@ public class SpeedManager : MonoBehaviour
             {
                 m_RageEffectList[i].renderer.enabled = false;
             }
-            RoleControl.m_pIns.SetAnimSpeedRation(1f);
+            RoleControl.m_pIns.SetAnimSpeedRatio(1f);
             // Unlike the boost, a timed dash snaps straight to the end speed, so the easing above
             // has no effect here.
             speed = dashStartSpeed;

@@ -10,7 +10,7 @@ public class TouchScreenInput : MonoBehaviour
 	public static TouchScreenInput m_pIns;
 	public static float SLIDE_DETERMINATION = 30.0f;
 	public static float TOUCH_OUT_TIME = 1.0f;
-	public static string ttt = string.Empty;
+	public static string m_DebugDistanceText = string.Empty;
 	public static float X_Axis_Max;
 	public static float X_Axis_Min;
 	public static float Y_Axis_Max;
@@ -154,20 +154,20 @@ public class TouchScreenInput : MonoBehaviour
 			}
 		}
 		//计算触控变化量
-		Vector2 v2 = Vector2.zero;
+		Vector2 delta = Vector2.zero;
 		if (Application.platform == RuntimePlatform.Android ||
 		    Application.platform == RuntimePlatform.IPhonePlayer)
 		{
-			v2 = Input.touches[0].position - m_TouchStartPoint;
+			delta = Input.touches[0].position - m_TouchStartPoint;
 		}
 		else
 		{
-			v2 = new Vector2(Input.mousePosition.x - m_TouchStartPoint.x, Input.mousePosition.y - m_TouchStartPoint.y);
+			delta = new Vector2(Input.mousePosition.x - m_TouchStartPoint.x, Input.mousePosition.y - m_TouchStartPoint.y);
 		}
 
 		// Movement under SLIDE_DETERMINATION (30 pixels) is not a swipe yet, so a press released
 		// this early still counts as a tap.
-		if (v2.magnitude < SLIDE_DETERMINATION)
+		if (delta.magnitude < SLIDE_DETERMINATION)
 		{
 			return;
 		}
@@ -180,10 +180,10 @@ public class TouchScreenInput : MonoBehaviour
 
 		// The larger axis decides the direction, e.g. a drag of (40, -25) is a right turn, not a
 		// slide.
-		if (Mathf.Abs(v2.x) > Mathf.Abs(v2.y))
+		if (Mathf.Abs(delta.x) > Mathf.Abs(delta.y))
 		{
 			//左右移动
-			if (v2.x > 0.0f)
+			if (delta.x > 0.0f)
 			{
 				//右移
 				m_bTouchRespond = true;
@@ -201,7 +201,7 @@ public class TouchScreenInput : MonoBehaviour
 		else
 		{
 			//上下滑动
-			if (v2.y > 0.0f)
+			if (delta.y > 0.0f)
 			{
 				m_bTouchRespond = true;
 				m_InputType = "up";
