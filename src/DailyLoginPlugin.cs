@@ -79,7 +79,7 @@ public class DailyLoginPlugin : MonoBehaviour
 
     private Vector3 m_checkItemNumberPosition;
     private Vector3 m_checkItemPosition;
-    private float m_checkItemOffectY;
+    private float m_checkItemOffsetY;
 
     public UIPanelManager m_pPanelUIManager;
     public GameObject[] m_dayDarkObjArray;
@@ -128,14 +128,14 @@ public class DailyLoginPlugin : MonoBehaviour
 
         // "01/01/0001" marks "never logged in". ExchangeLogic compares against this same string,
         // so the two values must stay equal.
-        string temp = PlayerPrefs.GetString(lastLoginDateTimeKey, "01/01/0001");
-        if (temp != string.Empty)
+        string lastLogin = PlayerPrefs.GetString(lastLoginDateTimeKey, "01/01/0001");
+        if (lastLogin != string.Empty)
         {
-            m_lastLoginDateTime = DailyTime.m_pIns.StringToDateTime(temp);
+            m_lastLoginDateTime = DailyTime.m_pIns.StringToDateTime(lastLogin);
         }
 
-        int tempBExchage = PlayerPrefs.GetInt(bExchangeKey, 0);
-        if (tempBExchage == 0)
+        int savedExchange = PlayerPrefs.GetInt(bExchangeKey, 0);
+        if (savedExchange == 0)
         {
             m_bExchange = false;
         }
@@ -159,7 +159,7 @@ public class DailyLoginPlugin : MonoBehaviour
 
         this.m_dailyItemOffset = dailyItemOffset;
         this.m_checkItemPosition = checkItemPosition;
-        this.m_checkItemOffectY = checkItemPositionY;
+        this.m_checkItemOffsetY = checkItemPositionY;
         this.m_checkItemNumberPosition = checkItemNumberPosition;
 
 
@@ -462,7 +462,7 @@ public class DailyLoginPlugin : MonoBehaviour
     {
         dailyLoginMakeSurePanelObj.SetActiveRecursively(false);
         Invoke("IsDailyLoginChange", 0.1f);
-        CloseCheckPanleLogic();
+        CloseCheckPanelLogic();
         SoundController.m_pIns.PlaySoundByName("YX002");
     }
 
@@ -500,7 +500,7 @@ public class DailyLoginPlugin : MonoBehaviour
         OpenCheckPanelLogic();
     }
 
-    void CloseCheckPanleLogic()
+    void CloseCheckPanelLogic()
     {
         foreach (KeyValuePair<string, GameObject> item in m_exchangedItemPicMap)
         {
@@ -529,20 +529,20 @@ public class DailyLoginPlugin : MonoBehaviour
         {
             if (item.Key.Substring(item.Key.Length - 4, 4) == "Same")
             {
-                string temp = item.Key.Substring(0, item.Key.Length - 4);
-                int numberTemp = m_exchangedItemNumberMap[temp];
-                numberTemp++;
-                m_exchangedItemNumberMap.Remove(temp);
-                m_exchangedItemNumberMap.Add(temp, numberTemp);
+                string baseKey = item.Key.Substring(0, item.Key.Length - 4);
+                int number = m_exchangedItemNumberMap[baseKey];
+                number++;
+                m_exchangedItemNumberMap.Remove(baseKey);
+                m_exchangedItemNumberMap.Add(baseKey, number);
             }
             else
             {
                 GameObject obj = (GameObject)Instantiate(item.Value, m_checkItemPosition, transform.rotation);
                 // Check-screen copies are scaled to 0.67; the daily grid uses 0.45.
                 obj.transform.localScale = new Vector3(0.67f, 0.67f, 0.67f);
-                // Each new item moves down by m_checkItemOffectY. The position is not reset, so a
+                // Each new item moves down by m_checkItemOffsetY. The position is not reset, so a
                 // second call continues below the first.
-                m_checkItemPosition = new Vector3(m_checkItemPosition.x, m_checkItemPosition.y - m_checkItemOffectY, m_checkItemPosition.z);
+                m_checkItemPosition = new Vector3(m_checkItemPosition.x, m_checkItemPosition.y - m_checkItemOffsetY, m_checkItemPosition.z);
                 m_exchangedItemPicMap.Add(item.Key, obj);
 
                 // The delegate is expected to write the count into m_exchangedItemNumber
@@ -565,7 +565,7 @@ public class DailyLoginPlugin : MonoBehaviour
                 if (item.Value.ToString() == m_exchangedNumberPicObj[i].name)
                 {
                     GameObject obj = (GameObject)Instantiate(m_exchangedNumberPicObj[i], m_checkItemNumberPosition, transform.rotation);
-                    m_checkItemNumberPosition = new Vector3(m_checkItemNumberPosition.x, m_checkItemNumberPosition.y - m_checkItemOffectY, m_checkItemNumberPosition.z);
+                    m_checkItemNumberPosition = new Vector3(m_checkItemNumberPosition.x, m_checkItemNumberPosition.y - m_checkItemOffsetY, m_checkItemNumberPosition.z);
                     if (!m_exchangedItemNumberPicMap.ContainsKey(item.Key))
                     {
                         m_exchangedItemNumberPicMap.Add(item.Key, obj);
@@ -599,8 +599,8 @@ public class DailyLoginPlugin : MonoBehaviour
         {
             if (m_allPicObj[j].name == (picName + "Exchange"))
             {
-                GameObject objtemp = (GameObject)Instantiate(m_allPicObj[j], m_dailyPicPosition[days], transform.rotation);
-                objtemp.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
+                GameObject dailyPic = (GameObject)Instantiate(m_allPicObj[j], m_dailyPicPosition[days], transform.rotation);
+                dailyPic.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
                 Debug.Log("picName::" + picName);
 
                 if (!m_dailyExchangePicMap.ContainsKey(days))
@@ -613,11 +613,11 @@ public class DailyLoginPlugin : MonoBehaviour
                 // OpenCheckPanelLogic can count it. A third copy would throw on the duplicate key.
                 if (m_dailyExchangePicMap[days].ContainsKey(picName + "Exchange"))
                 {
-                    m_dailyExchangePicMap[days].Add(picName + "ExchangeSame", objtemp);
+                    m_dailyExchangePicMap[days].Add(picName + "ExchangeSame", dailyPic);
                 }
                 else if (!m_dailyExchangePicMap[days].ContainsKey(picName + "Exchange"))
                 {
-                    m_dailyExchangePicMap[days].Add(picName + "Exchange", objtemp);
+                    m_dailyExchangePicMap[days].Add(picName + "Exchange", dailyPic);
                 }
 
                 m_dailyPicPosition[days] = new Vector3(m_dailyPicPosition[days].x + m_dailyItemOffset, m_dailyPicPosition[days].y, m_dailyPicPosition[days].z);

@@ -31,17 +31,17 @@ public class UIController : MonoBehaviour {
 		if (DailyTime.m_pIns.m_getInternetTimeResult == 1 && GameUIController.m_pIns.m_PanelManager.CurrentPanel.name == "InitPanel") {
 			m_temp = 0 ;
 
-			string[] endFix = new string[5];
+			string[] dailyItemKey = new string[5];
 			
 			// Builds the item names "DailyItem1" to "DailyItem5", one per streak day; the arrays
 			// passed below must all have this same length of 5.
-			for (int i = 0; i < endFix.Length; i++)
+			for (int i = 0; i < dailyItemKey.Length; i++)
             {
-				endFix[i] = "DailyItem" + (i + 1);
+				dailyItemKey[i] = "DailyItem" + (i + 1);
 			}
 			m_dailyItemOffset = 59.5f ;
 			// daily login
-			dailyPicFirstPosition = new Vector3[endFix.Length];
+			dailyPicFirstPosition = new Vector3[dailyItemKey.Length];
 			// Starting positions of the five day pictures, in the same order as the item names.
 			dailyPicFirstPosition [0] = new Vector3 (28.8f, 1128.62f, -30);
 			dailyPicFirstPosition [1] = new Vector3 (-38, 1066.3f, -30);
@@ -61,7 +61,7 @@ public class UIController : MonoBehaviour {
 			                                                                             "bExchange",
 			                                                                             "ContinueLoginNumber",
 			                                                                              true,
-			                                                                              endFix,
+			                                                                              dailyItemKey,
 			                                                                              dailyPicFirstPosition,
 			                                                                              true,
 			                                                                              m_dailyItemOffset, 
@@ -85,23 +85,23 @@ public class UIController : MonoBehaviour {
 	public void Invoke_DailyExchange ()
 	{
 		Debug.Log ("Invoke_DailyExchange Function");
-		string tempString = DailyLoginPlugin.m_pIns.m_dailyItem [DailyLoginPlugin.m_pIns.m_continueLoginNumber - 1];
+		string items = DailyLoginPlugin.m_pIns.m_dailyItem [DailyLoginPlugin.m_pIns.m_continueLoginNumber - 1];
 
 
 		// Each character is one reward id, and a '-' joins the next character into a negative id:
 		// "15" gives ids 1 and 5, "-1" gives -1. A trailing '-' would read past the end.
-		for (int i = 0; i < tempString.Length; i++)
+		for (int i = 0; i < items.Length; i++)
         {
-			string tempChar = char.ToString (tempString [i]);
-			if(tempChar == "-"){
-				tempChar = "-" + tempString [i+1];
+			string idString = char.ToString (items [i]);
+			if(idString == "-"){
+				idString = "-" + items [i+1];
 				i++;
 			}
 
 			// int.Parse throws on any character that is not a digit or a '-' pair, which stops the
 			// grants that come after it.
-			int	tempInt = int.Parse(tempChar) ;
-			GetItemEffect(tempInt);
+			int	id = int.Parse(idString) ;
+			GetItemEffect(id);
         }	
 	}
 
@@ -247,40 +247,38 @@ public class UIController : MonoBehaviour {
     /// </summary>
     public void Invoke_GetItemPic(string dayAndId)
     {
-		string tempSubString = dayAndId.Substring (0 , 1) ;
-		string tempString =  "-";
-		int	   tempDay = int.Parse(tempSubString);
-		string tempString2 =  dayAndId.Substring (1 , dayAndId.Length -1) ;
+		int	   day = int.Parse(dayAndId.Substring (0 , 1));
+		string ids =  dayAndId.Substring (1 , dayAndId.Length -1) ;
 		
-		for(int i = 0; i < tempString2.Length; i ++){
-			string tempSubString2 = tempString2.Substring(i , 1);
+		for(int i = 0; i < ids.Length; i ++){
+			string idString = ids.Substring(i , 1);
 			
-			if(tempSubString2 == tempString){
-				tempSubString2 = tempString + tempString2.Substring (i + 1 , 1);
+			if(idString == "-"){
+				idString = "-" + ids.Substring (i + 1 , 1);
 				i ++;
 			}
 			
-			int	tempId = int.Parse(tempSubString2);
+			int	id = int.Parse(idString);
 
-			Debug.Log ("IdString:  "+ tempSubString2 + " Int:  " + tempId);
+			Debug.Log ("IdString:  "+ idString + " Int:  " + id);
 			
 			// Id 0 is logged as an error, and any id above 7 is skipped without a message.
-			if( tempId == 0){
+			if( id == 0){
 				Debug.Log ("Get Item Pic Error , pic Id == 0");
-			}else if( tempId == 1){
-				DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay , "Pic_Gold_01");
-			}else if( tempId == 2){
-                DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay, "Pic_Gold_02");
-			}else if( tempId == 3){
-                DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay, "Pic_Gold_03");
-			}else if( tempId == 4){
-                DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay, "Pic_Gold_04");
-			}else if( tempId == 5){
-                DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay, "Pic_Item_01_DoubleCoins");
-			}else if( tempId == 6){
-                DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay, "Pic_Item_02_DoubleSoul");
-			}else if( tempId == 7){
-                DailyLoginPlugin.m_pIns.GetDailyItemPic(tempDay, "Pic_Item_03_Dash");
+			}else if( id == 1){
+				DailyLoginPlugin.m_pIns.GetDailyItemPic(day , "Pic_Gold_01");
+			}else if( id == 2){
+                DailyLoginPlugin.m_pIns.GetDailyItemPic(day, "Pic_Gold_02");
+			}else if( id == 3){
+                DailyLoginPlugin.m_pIns.GetDailyItemPic(day, "Pic_Gold_03");
+			}else if( id == 4){
+                DailyLoginPlugin.m_pIns.GetDailyItemPic(day, "Pic_Gold_04");
+			}else if( id == 5){
+                DailyLoginPlugin.m_pIns.GetDailyItemPic(day, "Pic_Item_01_DoubleCoins");
+			}else if( id == 6){
+                DailyLoginPlugin.m_pIns.GetDailyItemPic(day, "Pic_Item_02_DoubleSoul");
+			}else if( id == 7){
+                DailyLoginPlugin.m_pIns.GetDailyItemPic(day, "Pic_Item_03_Dash");
 			}
 		}
 	}
@@ -294,15 +292,15 @@ public class UIController : MonoBehaviour {
 	/// </summary>
 	private void GetExchangeItemNumber (string itemName)
 	{
-		string tempString =  "Exchange";
+		string suffix =  "Exchange";
 
-		if(itemName == "Pic_Gold_01"+ tempString){
+		if(itemName == "Pic_Gold_01"+ suffix){
 			DailyLoginPlugin.m_pIns.m_exchangedItemNumber = 300 ;
-		}else if(itemName == "Pic_Gold_02"+ tempString){
+		}else if(itemName == "Pic_Gold_02"+ suffix){
 			DailyLoginPlugin.m_pIns.m_exchangedItemNumber = 500 ;
-		}else if(itemName == "Pic_Gold_03"+ tempString){
+		}else if(itemName == "Pic_Gold_03"+ suffix){
 			DailyLoginPlugin.m_pIns.m_exchangedItemNumber = 800 ;
-		}else if(itemName == "Pic_Gold_04"+ tempString){
+		}else if(itemName == "Pic_Gold_04"+ suffix){
 			DailyLoginPlugin.m_pIns.m_exchangedItemNumber = 1000 ;
 		}else {
 			DailyLoginPlugin.m_pIns.m_exchangedItemNumber = 1 ;
