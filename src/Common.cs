@@ -266,13 +266,13 @@ public class Common{
     /// </summary>
     public static bool BItemMaxLevel(Item_Type item,int level)
     {
-        int buglevel=ITEM_MAXLEVEL;
+        int maxLevel=ITEM_MAXLEVEL;
         if (item==Item_Type.Item_Spin)
         {
-            buglevel=ITEM_SLOTMACHINE_MAX;
+            maxLevel=ITEM_SLOTMACHINE_MAX;
         }
              
-        if (level==buglevel)
+        if (level==maxLevel)
         {
             return true;
         }
@@ -282,11 +282,11 @@ public class Common{
 
     public static bool BItemCanUpgrade(Item_Type item, int level) {
 
-        int buglevel = ITEM_MAXLEVEL;
+        int maxLevel = ITEM_MAXLEVEL;
         if (item == Item_Type.Item_Spin) {
-            buglevel = ITEM_SLOTMACHINE_MAX;
+            maxLevel = ITEM_SLOTMACHINE_MAX;
         }
-        if (level >= buglevel) {
+        if (level >= maxLevel) {
             return false;
         }
 
@@ -330,23 +330,23 @@ public class Common{
     public static int GetItemEffectNum(Item_Type item,int level)
     {
         // Callers pass a level that starts at 1, so level 1 reads index 0.
-        int level1=level-1;
+        int index=level-1;
 
         if (item==Item_Type.Item_Magnet)
         {
-            return GetArrayResult(level1,ref MagnetTime);
+            return GetArrayResult(index,ref MagnetTime);
         }
         else if (item==Item_Type.Item_Dash)
         {
-            return GetArrayResult(level1,ref DashDis);
+            return GetArrayResult(index,ref DashDis);
         }
         else if (item==Item_Type.Item_Treasure)
         {
-            return GetArrayResult(level1, ref TreasureNum);
+            return GetArrayResult(index, ref TreasureNum);
         }
         else if (item==Item_Type.Item_Multi)
         {
-            return GetArrayResult(level1,ref MultiCoin);
+            return GetArrayResult(index,ref MultiCoin);
         }
 
         // Spin and any other item type have no effect table here.
@@ -355,11 +355,11 @@ public class Common{
 
     public static int GetItemNameIndex(Item_Type item, int level)
     {
-        int level1 = level - 1;
+        int index = level - 1;
 
         if (item == Item_Type.Item_Multi)
         {
-            return GetArrayResult(level1, ref ItemNameChange);
+            return GetArrayResult(index, ref ItemNameChange);
         }
 
         return Common.INT_MINUS_ONE;
@@ -389,10 +389,10 @@ public class Common{
     //item magnet level num 1 is level1
     public static int ItemMagnetTime(int level) {
 
-        int level1 = level - 1;
-        if (level1 >= 0 && level1 < MagnetTime.Length)
+        int index = level - 1;
+        if (index >= 0 && index < MagnetTime.Length)
         {
-            return MagnetTime[level1];
+            return MagnetTime[index];
         }
         return MagnetTime[0];
     
@@ -401,11 +401,11 @@ public class Common{
 
     public static float ItemDashTime(int level) {
 
-        int level1 = level - 1;
+        int index = level - 1;
         int dis = DashDis[0];
-        if (level1 >= 0 && level1 < DashDis.Length)
+        if (index >= 0 && index < DashDis.Length)
         {
-            dis = DashDis[level1];
+            dis = DashDis[index];
         }
         // Distance divided by a speed of 35, so level 1 gives 400 / 35, about 11.4 seconds.
         return dis / 35f;
@@ -416,10 +416,10 @@ public class Common{
     public static int ItemTreasureCoinNum(int level) {
 
 
-        int level1 = level - 1;
-        if (level1 >= 0 && level1 < TreasureNum.Length)
+        int index = level - 1;
+        if (index >= 0 && index < TreasureNum.Length)
         {
-            return TreasureNum[level1];
+            return TreasureNum[index];
         }
         return TreasureNum[0];
     }

@@ -11,7 +11,7 @@ public class Item_Trigger : MonoBehaviour
 			Debug.LogWarning("Trigger Item  " + m_Type + "     " + Time.time);
 			RoleLogic.m_pIns.AddItem(m_Type);
 			
-			GameObject obj = EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.EFFECT_PICK, other.transform.position, other.transform.rotation);
+			EffectFactory.m_pInstance.CreateEffect(EFFECT_TYPE.EFFECT_PICK, other.transform.position, other.transform.rotation);
 			Debug.Log("Effect Pick  position:" + other.transform.position + "   rotation:" + other.transform.rotation);
 		    Destroy(gameObject);
 		}

@@ -199,11 +199,11 @@ public class RoleLogic : MonoBehaviour {
 	public void ChangeTutorialHero()
 	{
 		m_ID = "ROLE1";
-		m_HP = 3;
+		m_HP = Common.MAX_HP;
 		GameUIController.m_pIns.UpdateHPDisplay(m_HP);
 		GameUIController.m_pIns.UpdateHPShopDisplay(m_HP);
 		
-		m_Attack = 3;
+		m_Attack = Common.MAX_ATTACK;
 		GameUIController.m_pIns.UpdateAttackDisplay(m_Attack);
 		
 		m_Soul = 1;
@@ -275,9 +275,9 @@ public class RoleLogic : MonoBehaviour {
 
 	private void UpdateFeverDisplay()
 	{
-		// Both operands are cast to float; integer division would give 0 until the meter is full.
-		// Half of MAX_FEVER gives 0.5.
-		float ratio = (float)m_Fever/(float)Common.MAX_FEVER;
+		// Cast to float; integer division would give 0 until the meter is full. Half of MAX_FEVER
+		// gives 0.5.
+		float ratio = (float)m_Fever/Common.MAX_FEVER;
 		GameUIController.m_pIns.UpdateFeverRatio(ratio);
 	}
 

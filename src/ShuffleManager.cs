@@ -62,11 +62,11 @@ public class ShuffleBag <T> {
     private void shuffleItem() {
         for (int i = 0; i < m_Num; i++) {
            
-            int rvalue = rand.Next(0, m_Num - i);
+            int swapIndex = rand.Next(0, m_Num - i);
 
             T temp = m_ItemList[m_Num - i-1];
-            m_ItemList[m_Num -i-1] = m_ItemList[rvalue];
-            m_ItemList[rvalue] = temp;
+            m_ItemList[m_Num -i-1] = m_ItemList[swapIndex];
+            m_ItemList[swapIndex] = temp;
 
         }
 
@@ -89,9 +89,9 @@ public class ShuffleBagManager <T> {
         // Returns false on a duplicate name and leaves the existing bag as it was.
         if (m_ShuffleBagMap.ContainsKey(name)) return false;
 
-        ShuffleBag<T> sbag = new ShuffleBag<T>(items);
+        ShuffleBag<T> bag = new ShuffleBag<T>(items);
 
-        m_ShuffleBagMap.Add(name, sbag);
+        m_ShuffleBagMap.Add(name, bag);
 
 
         return true;
