@@ -20,8 +20,8 @@ public class Common{
     public static float ROAD_WIDTH = 2.75f;
 
     //data for acceleration
-    public static float ACCLERATION_RANGE = 0.4f;
-    public static float ACCLERATION_DELTA_THREHOLD = 0.04f;
+    public static float ACCELERATION_RANGE = 0.4f;
+    public static float ACCELERATION_DELTA_THRESHOLD = 0.04f;
 
     //data the role
     public static Vector3 START_POS = new Vector3(0f, -0.1f, -56f);

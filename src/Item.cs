@@ -5,7 +5,7 @@ public class Item
 {
 	public Item_Type m_Type;
 	public int m_Level;
-	protected float m_fLastTime;
+	protected float m_fDuration;
 	protected bool m_bEnd = false;
 	protected float m_timer = 0.0f;
 	public Item(Item_Type type){m_Type = type;}
@@ -25,7 +25,7 @@ public class Item_Magnet : Item
 	void Init()
 	{
 		m_Level = PlayerPrefs.GetInt("ITEM_Magnet", Common.ProfileOne);
-		m_fLastTime = Common.ItemMagnetTime(m_Level);
+		m_fDuration = Common.ItemMagnetTime(m_Level);
 		m_bEnd = false;
 		m_timer = 0.0f;
 	}
@@ -57,7 +57,7 @@ public class Item_Magnet : Item
 		// The timer does not advance while the game is paused, so the magnet lasts its full time
 		// in play.
 		m_timer += Time.deltaTime;
-		if (m_timer > m_fLastTime)
+		if (m_timer > m_fDuration)
 		{
 			EndItem();
 			return;
@@ -74,7 +74,7 @@ public class Item_Dash : Item
 	void Init()
 	{
 		m_Level = PlayerPrefs.GetInt("ITEM_Dash", Common.ProfileOne);
-		m_fLastTime = Common.ItemDashTime(m_Level);
+		m_fDuration = Common.ItemDashTime(m_Level);
 		m_bEnd = false;
 		m_timer = 0.0f;
 	}
@@ -85,7 +85,7 @@ public class Item_Dash : Item
 	public override void BeginItem()
 	{
 		RoleLogic.m_pIns.SetFeverValue(0);
-		SpeedManager.m_pIns.StartDash(m_fLastTime);
+		SpeedManager.m_pIns.StartDash(m_fDuration);
 		m_bEnd = true;
 	}
 }

@@ -496,11 +496,11 @@ public class RoleControl : MonoBehaviour {
 		}
 		
 		
-		float accelerationX = Mathf.Clamp(ax, -1 * Common.ACCLERATION_RANGE, Common.ACCLERATION_RANGE);
+		float accelerationX = Mathf.Clamp(ax, -1 * Common.ACCELERATION_RANGE, Common.ACCELERATION_RANGE);
 		// Dead band: the stored tilt changes only when the new reading differs by more than the
 		// threshold, so small jitter is ignored.
 		float smoothingFilter = accelerationX - m_horizontalAccLast;
-		if( Mathf.Abs(smoothingFilter) > Common.ACCLERATION_DELTA_THREHOLD )
+		if( Mathf.Abs(smoothingFilter) > Common.ACCELERATION_DELTA_THRESHOLD )
 		{
 			m_horizontalAccLast = accelerationX;
 		}
