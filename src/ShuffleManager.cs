@@ -89,9 +89,9 @@ public class ShuffleBagManager <T> {
         // Returns false on a duplicate name and leaves the existing bag as it was.
         if (m_ShuffleBagMap.ContainsKey(name)) return false;
 
-        ShuffleBag<T> bag = new ShuffleBag<T>(items);
+        ShuffleBag<T> sbag = new ShuffleBag<T>(items);
 
-        m_ShuffleBagMap.Add(name, bag);
+        m_ShuffleBagMap.Add(name, sbag);
 
 
         return true;
